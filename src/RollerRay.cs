@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Terrain within 4 units below gets its saved heights restored every frame, undoing any
+/// deformation.
+/// </summary>
+public class RollerRay : MonoBehaviour
+{
+
+    void Update()
+    {
+        RaycastHit hit;
+        Vector3 fwd = transform.TransformDirection(Vector3.down);
+        Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.down), Color.yellow);
+        if (Physics.Raycast(transform.position, fwd, out hit, 4))
+        {
+
+            if (hit.collider.tag == "Terrain")
+            {
+
+                hit.collider.gameObject.GetComponent<ResetTerrainHeight>().ResetCallTerrain();
+            }
+
+        }
+    }
+
+
+
+
+
+}
