@@ -70,8 +70,9 @@ public class DrillCrush : MonoBehaviour
                 other.gameObject.GetComponent<ObjectShake>().Shake();
                 other.gameObject.transform.GetChild(1).gameObject.SetActive(true);
                 // After 4 s of spinning contact the rock becomes a solid falling body. Its first
-                // two children are hidden and it is deactivated 3 s later.
-                if (seconds >= 4)
+                // two children are hidden and it is deactivated 3 s later. Its shake is switched off
+                // then, so each rock is counted once.
+                if (seconds >= 4 && other.gameObject.GetComponent<ObjectShake>().enabled)
                 {
                     other.gameObject.GetComponent<Rigidbody>().isKinematic = false;
                     other.gameObject.GetComponent<BoxCollider>().isTrigger = false;

@@ -45,6 +45,7 @@ public class SnowRemover : MonoBehaviour
                 transform.GetChild(2).gameObject.SetActive(false);
                 transform.GetChild(3).gameObject.SetActive(false);
                 Handler.SendMessage("VehicleActivatorAndTask");
+                break;
             }
         }
     }

@@ -13,13 +13,11 @@ public class TextureInfo
         Texture = _texTexture2D;
         Color[] c = Texture.GetPixels();
 
-        float[,] _fAlpha = new float[Texture.width, Texture.height];
+        float[,] _fAlpha = new float[Texture.height, Texture.width];
 
-        // The grid is filled with the first index as the column and the second as the row, so
-        // non-square textures go out of range.
         for (int iHeight = 0; iHeight < Texture.height; ++iHeight)
             for (int iWidth = 0; iWidth < Texture.width; ++iWidth)
-                _fAlpha[iHeight, iWidth] = (c[iWidth * Texture.width + iHeight].a * 0.03f);
+                _fAlpha[iHeight, iWidth] = (c[iHeight * Texture.width + iWidth].a * 0.03f);
 
         _Alpha = _fAlpha;
     }
@@ -33,11 +31,11 @@ public class TextureInfo
         Texture = _texTexture2D;
         Color[] c = Texture.GetPixels();
 
-        float[,] _fAlpha = new float[Texture.width, Texture.height];
+        float[,] _fAlpha = new float[Texture.height, Texture.width];
 
         for (int iHeight = 0; iHeight < Texture.height; ++iHeight)
             for (int iWidth = 0; iWidth < Texture.width; ++iWidth)
-                _fAlpha[iHeight, iWidth] = (c[iWidth * Texture.width + iHeight].a) * _fAlphaIntensity;
+                _fAlpha[iHeight, iWidth] = (c[iHeight * Texture.width + iWidth].a) * _fAlphaIntensity;
 
         _Alpha = _fAlpha;
     }
