@@ -116,14 +116,12 @@ namespace UnityEngine
         {
             Collider[] colliders = LiveColliders();
             Bounds[] bounds = colliders.Select(c => c.bounds).ToArray();
+            Rigidbody[] bodies = colliders.Select(c => c.attachedRigidbody).ToArray();
             var now = new List<(Collider, Collider)>();
             for (int i = 0; i < colliders.Length; i++)
                 for (int j = i + 1; j < colliders.Length; j++)
-                {
-                    Rigidbody a = colliders[i].attachedRigidbody, b = colliders[j].attachedRigidbody;
-                    if ((a != null || b != null) && a != b && bounds[i].Overlaps(bounds[j]))
+                    if ((bodies[i] != null || bodies[j] != null) && bodies[i] != bodies[j] && bounds[i].Overlaps(bounds[j]))
                         now.Add((colliders[i], colliders[j]));
-                }
             foreach (var pair in touching.Except(now).ToArray())
             {
                 touching.Remove(pair);
@@ -144,11 +142,14 @@ namespace UnityEngine
         {
             if (triggerOnly && !IsTrigger(pair)) return;
             foreach (var (self, other) in new[] { (pair.a, pair.b), (pair.b, pair.a) })
+            {
+                object argument = message == "OnCollisionEnter" ? Contact(self, other) : other;
                 foreach (MonoBehaviour mb in Engine.Scripts(self.gameObject))
                 {
                     if (!self.live || !other.live) return;
-                    mb.Call(message, message == "OnCollisionEnter" ? Contact(self, other) : other);
+                    mb.Call(message, argument);
                 }
+            }
         }
 
         static Collision Contact(Collider a, Collider b)
