@@ -42,7 +42,8 @@ public class DragMouseOrbit : MonoBehaviour
     {
         var angles = transform.eulerAngles;
         rotationYAxis = angles.y;
-        rotationXAxis = angles.x;
+        // Euler x reads 0..360, so a slight upward pitch such as -10 reads 350.
+        rotationXAxis = angles.x > 180 ? angles.x - 360 : angles.x;
 
         // Make the rigid body not change rotation
         if (GetComponent<Rigidbody>())
@@ -87,7 +88,7 @@ public class DragMouseOrbit : MonoBehaviour
             RaycastHit hit;
             if (Physics.Linecast(target.position, transform.position, out hit, Layermask))
             {
-                distance -= hit.distance;
+                distance = hit.distance;
             }
             Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
             Vector3 position = rotation * negDistance + target.position;

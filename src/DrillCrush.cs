@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
@@ -19,7 +20,8 @@ public class DrillCrush : MonoBehaviour
     public int TotalRocks;
 
     private float amount = 30.0f;
-    private GameObject TempGameObject;
+    // Crushed rocks not yet deactivated, oldest first; each RemoveOtherObject takes one.
+    private Queue<GameObject> TempGameObject = new Queue<GameObject>();
     // Use this for initialization
     void Start()
     {
@@ -80,7 +82,7 @@ public class DrillCrush : MonoBehaviour
 
                     other.gameObject.transform.GetChild(0).gameObject.SetActive(false);
                     other.gameObject.transform.GetChild(1).gameObject.SetActive(false);
-                    TempGameObject = other.gameObject;
+                    TempGameObject.Enqueue(other.gameObject);
                     Invoke("RemoveOtherObject", 3);
                 
                     RocksDropCount++;
@@ -115,7 +117,7 @@ public class DrillCrush : MonoBehaviour
 
     void RemoveOtherObject()
     {
-        TempGameObject.SetActive(false);
+        TempGameObject.Dequeue().SetActive(false);
     }
 
    

@@ -51,7 +51,7 @@ public class RayCharacter : MonoBehaviour
                         Debug.Log("hit.collider.tag");
                         DropButton.SetActive(true);
                     }
-                    else if (hit.collider.transform.childCount > 2) {
+                    else {
                         DropButton.SetActive(false);
                     }
                 }
@@ -64,7 +64,7 @@ public class RayCharacter : MonoBehaviour
             }
 
         // Pick and Drop are static flags cleared here once acted on.
-        if (GameplayScreensHandler.Pick == true)
+        if (GameplayScreensHandler.Pick == true && hit.collider != null)
         {
             currentMarker = hit.collider.gameObject;
             // With its collider off, the carried item cannot be hit by this ray.
@@ -75,12 +75,13 @@ public class RayCharacter : MonoBehaviour
             PickButton.SetActive(false);
         }
         
-        if (GameplayScreensHandler.Drop == true && currentMarker != null)
+        if (GameplayScreensHandler.Drop == true && currentMarker != null && hit.collider != null)
         {
             // The item snaps to the target's first child and becomes its child. This raises the
             // target's child count past two, which hides Drop for it afterwards.
             currentMarker.transform.position = hit.collider.gameObject.transform.GetChild(0).position;
           currentMarker.transform.parent = hit.collider.transform;
+            currentMarker.GetComponent<BoxCollider>().enabled = true;
             currentMarker.GetComponent<BoxCollider>().isTrigger = false;
             GameplayScreensHandler.Drop = false;
             currentMarker = null;

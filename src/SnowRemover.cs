@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class SnowRemover : MonoBehaviour
 {
-    GameObject TempGameObject;
+    // Blocks touched and not yet deactivated, oldest first; each DeActiveObject takes one.
+    Queue<GameObject> TempGameObject = new Queue<GameObject>();
     float TotalBlocks;
     int countingSnowBlock;
     public GameObject Handler;
@@ -24,7 +26,7 @@ public class SnowRemover : MonoBehaviour
             transform.GetChild(2).gameObject.SetActive(true);
             transform.GetChild(3).gameObject.SetActive(true);
             other.gameObject.GetComponent<BoxCollider>().isTrigger = true;
-            TempGameObject = other.gameObject;
+            TempGameObject.Enqueue(other.gameObject);
             // Each block is deactivated 1.5 s after contact and counted at that time.
             Invoke("DeActiveObject", 1.5f);
         }
@@ -32,7 +34,7 @@ public class SnowRemover : MonoBehaviour
 
     void DeActiveObject()
     {
-        TempGameObject.SetActive(false);
+        TempGameObject.Dequeue().SetActive(false);
         countingSnowBlock++;
         Debug.Log(countingSnowBlock + " And " + TotalBlocks);
         for(int i=0; i < TotalBlocks; i++)

@@ -154,6 +154,8 @@ public class TriggerCheck : MonoBehaviour
     }
     public GameObject[] DummySnowy;
     private void DeActiveParticle(){
+        // An earlier drop's call may already have hidden and cleared it.
+        if (TempSnowParticle == null) return;
         TempSnowParticle.SetActive(false);
         TempSnowParticle = null;
     }

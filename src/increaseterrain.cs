@@ -91,7 +91,7 @@ public class increaseterrain : MonoBehaviour
 
 
 		// outside the terrain
-		if (posXInTerrain + c_size > 513 || posYInTerrain + c_size > 513)
+		if (posXInTerrain + c_size >= HMwidth || posYInTerrain + c_size >= HMheight)
 		{
 			{
 				return;

@@ -70,6 +70,11 @@ public class LevelTests
     {
         Level1 level = Start();
         Transform camera = level["MainCamera"].transform;
+        camera.rotation = Quaternion.Euler(-10, 0, 0);
+        level.Handler.OrbitCamera.enabled = false;
+        level.Handler.OrbitCamera.enabled = true;
+        Engine.Step();
+        Assert.Equal(350, camera.eulerAngles.x, 1);
         Input.SetMouseButton(true);
         Engine.Step();
         Input.SetAxis("Mouse X", 1);
@@ -115,7 +120,7 @@ public class LevelTests
             level["Building"].layer = layer;
             Move(level, "Building", 8, 3, 5);
             float distance = Vector3.Distance(level["MainCamera"].transform.position, level["SnowPlow"].transform.position);
-            Assert.Equal(layer == 8, distance < 4.9f);
+            Assert.Equal(layer == 8 ? 1 : 5, distance, 2);
         }
     }
 
@@ -296,6 +301,8 @@ public class LevelTests
         Level1 level = Start();
         level.Handler.PickButton();
         Engine.Step();
+        Move(level, "Dude", 56, 3, 17);
+        Assert.True(level["DropButton"].activeSelf);
         Move(level, "Dude", 16, 3, 27);
         Assert.True(Physics.Raycast(level["Dude"].transform.position, Vector3.forward, out RaycastHit hit, 5));
         Assert.Equal("DigRock1", hit.collider.gameObject.name);
@@ -307,8 +314,9 @@ public class LevelTests
     {
         Level1 level = Start();
         for (int i = 1; i <= 3; i++)
-            Move(level, "SnowPlow", 8, 3, 10 + 4 * i, 2);
-        Assert.False(level["SnowBlock3"].activeSelf);
+            Move(level, "SnowPlow", 8, 3, 10 + 4 * i, i == 1 ? 0.5f : 2);
+        for (int i = 1; i <= 3; i++)
+            Assert.False(level["SnowBlock" + i].activeSelf);
         Assert.True(level["Excavator"].activeSelf);
     }
 
@@ -359,8 +367,15 @@ public class LevelTests
             Move(level, "Bucket", 30, 3.5f, 30);
             Assert.True(load.activeSelf);
             level.Handler.BucketOpenButton();
-            Engine.Run(2);
+            Engine.Run(1);
         }
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        Engine.Run(2);
+        Console.SetOut(console);
+        Assert.DoesNotContain("Error", log.ToString());
+        Assert.False(level["SnowParticle"].activeSelf);
         Assert.True(level["SnowPile1"].activeSelf);
         Assert.True(level["SnowPile2"].activeSelf);
         Assert.True(level["Truck"].activeSelf);
