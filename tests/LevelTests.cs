@@ -36,6 +36,17 @@ public class LevelTests
         Engine.Run(seconds);
     }
 
+    /// <summary>What the game logs while the engine runs the given seconds.</summary>
+    static string Logged(float seconds)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        Engine.Run(seconds);
+        Console.SetOut(console);
+        return log.ToString();
+    }
+
     static float Height(Level1 level, int x, int z) => level.Terrain.terrainData.GetHeights(x, z, 1, 1)[0, 0];
 
     [Fact]
@@ -103,12 +114,7 @@ public class LevelTests
     {
         Level1 level = Start();
         level.Handler.OrbitCamera.target = null;
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        Engine.Step();
-        Console.SetOut(console);
-        Assert.Contains("Assign Transform", log.ToString());
+        Assert.Contains("Assign Transform", Logged(Time.deltaTime));
     }
 
     [Fact]
@@ -369,12 +375,7 @@ public class LevelTests
             level.Handler.BucketOpenButton();
             Engine.Run(1);
         }
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        Engine.Run(2);
-        Console.SetOut(console);
-        Assert.DoesNotContain("Error", log.ToString());
+        Assert.DoesNotContain("Error", Logged(2));
         Assert.False(level["SnowParticle"].activeSelf);
         Assert.True(level["SnowPile1"].activeSelf);
         Assert.True(level["SnowPile2"].activeSelf);
