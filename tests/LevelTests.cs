@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Level 1 as the example builds it, run by the engine stand-in's loop: one test a job (J1-J16 of
-/// shared/GAPS.md), then the rules the jobs rest on.
+/// Level 1 as the example builds it, run by the engine stand-in's loop: one test a job, then the
+/// rules the jobs rest on.
 /// </summary>
 public class LevelTests
 {
@@ -50,7 +50,7 @@ public class LevelTests
     static float Height(Level1 level, int x, int z) => level.Terrain.terrainData.GetHeights(x, z, 1, 1)[0, 0];
 
     [Fact]
-    public void J1_TheHandlerHandsOutEachTaskThenShowsLevelComplete()
+    public void TheHandlerHandsOutEachTaskThenShowsLevelComplete()
     {
         Level1 level = Start();
         Assert.True(level["SnowBlocks"].activeSelf);
@@ -77,7 +77,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J2_ADragOrbitsTheCameraWhichGlidesOnWithPitchClamped()
+    public void ADragOrbitsTheCameraWhichGlidesOnWithPitchClamped()
     {
         Level1 level = Start();
         Transform camera = level["MainCamera"].transform;
@@ -131,7 +131,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J3_TheCrusherCrushesEachRockOnceAndTheLastFinishesTheTask()
+    public void TheCrusherCrushesEachRockOnceAndTheLastFinishesTheTask()
     {
         Level1 level = StartAt("Crusher");
         GameObject rock = level["CrushRock1"];
@@ -153,7 +153,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J4_TheGroundPatchShows1_5SecondsAfterTheTruckEnters()
+    public void TheGroundPatchShows1_5SecondsAfterTheTruckEnters()
     {
         Level1 level = StartAt("Truck");
         MeshRenderer patch = level["GroundPatch"].GetComponent<MeshRenderer>();
@@ -164,7 +164,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J5_TheJoystickEasesRipperAndLevelerAgainstEachOther()
+    public void TheJoystickEasesRipperAndLevelerAgainstEachOther()
     {
         Level1 level = StartAt("LevelerRipper");
         Transform ripper = level["Ripper"].transform, leveler = level["Leveler"].transform;
@@ -181,7 +181,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J6_TheLevelerAndTheRollerRestoreTheSavedHeights()
+    public void TheLevelerAndTheRollerRestoreTheSavedHeights()
     {
         foreach (string vehicle in new[] { "LevelerRipper", "RoadRoller" })
         {
@@ -193,7 +193,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J7_TheRipperEditsTheTerrainOnlyOverTerrain()
+    public void TheRipperEditsTheTerrainOnlyOverTerrain()
     {
         Level1 level = StartAt("LevelerRipper");
         Move(level, "LevelerRipper", 24, 3, 44);
@@ -207,7 +207,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J8_TheDigZoneHandsEditingToTheBucketAndCountsTheDig()
+    public void TheDigZoneHandsEditingToTheBucketAndCountsTheDig()
     {
         Level1 level = StartAt("Excavator");
         GameObject bucket = level["Bucket"];
@@ -240,7 +240,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J9_TheBucketStampsAnEightByFourCraterThatQuittingUndoes()
+    public void TheBucketStampsAnEightByFourCraterThatQuittingUndoes()
     {
         Level1 level = StartAt("Excavator");
         Move(level, "Bucket", 12, 1.5f, 30);
@@ -253,7 +253,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J10_TheMarkerSitsDistanceTowardTheTargetUntilThePlayerIsNearer()
+    public void TheMarkerSitsDistanceTowardTheTargetUntilThePlayerIsNearer()
     {
         Level1 level = Start();
         Engine.Run(0.1f);
@@ -268,7 +268,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J11_ParkingFillsTheBarAndCompletesTheTaskOnce()
+    public void ParkingFillsTheBarAndCompletesTheTaskOnce()
     {
         Level1 level = StartAt("Truck");
         Move(level, "Truck", 8, 3, 56, 3);
@@ -283,7 +283,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J12_TheCharacterPicksUpTheBombAndPlacesItOnTheRock()
+    public void TheCharacterPicksUpTheBombAndPlacesItOnTheRock()
     {
         Level1 level = Start();
         GameObject bomb = level["Bomb"];
@@ -316,7 +316,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J13_ThePlowClearsTheSnowBlocksAndTheLastReportsOnce()
+    public void ThePlowClearsTheSnowBlocksAndTheLastReportsOnce()
     {
         Level1 level = Start();
         for (int i = 1; i <= 3; i++)
@@ -327,7 +327,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J14_LevelingRippingAndRollingEndAtTheirFinishLines()
+    public void LevelingRippingAndRollingEndAtTheirFinishLines()
     {
         Level1 level = StartAt("LevelerRipper");
         Move(level, "LevelerRipper", 24, 3, 44);
@@ -358,7 +358,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J15_TheBucketLoadsAndDropsOnlyWithItsFlagsAndTheThirdDropFinishes()
+    public void TheBucketLoadsAndDropsOnlyWithItsFlagsAndTheThirdDropFinishes()
     {
         Level1 level = StartAt("Excavator");
         GameObject load = level["Load"];
@@ -383,7 +383,7 @@ public class LevelTests
     }
 
     [Fact]
-    public void J16_TheTaskZoneShowsTheCurrentMachinesGuides()
+    public void TheTaskZoneShowsTheCurrentMachinesGuides()
     {
         Level1 level = StartAt("Excavator");
         Move(level, "Excavator", 24, 3, 40);
