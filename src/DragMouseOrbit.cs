@@ -78,9 +78,7 @@ public class DragMouseOrbit : MonoBehaviour
             rotationXAxis -= velocityY;
             rotationXAxis = ClampAngle(rotationXAxis, yMinLimit, yMaxLimit);
 
-            Quaternion fromRotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, 0);
-            Quaternion toRotation = Quaternion.Euler(rotationXAxis, rotationYAxis, 0);
-            Quaternion rotation = toRotation;
+            Quaternion rotation = Quaternion.Euler(rotationXAxis, rotationYAxis, 0);
 
             // Distance is clamped before the obstacle check each frame. A value shortened by the
             // previous frame's hit is pulled back to at least distanceMin.
