@@ -13,11 +13,11 @@ public class LevelerRay : MonoBehaviour
     void Update()
     {
         RaycastHit hit;
-        Vector3 fwd = transform.TransformDirection(Vector3.down);
-        Debug.DrawRay(transform.position, transform.TransformDirection(Vector3.down), Color.yellow);
+        Vector3 down = transform.TransformDirection(Vector3.down);
+        Debug.DrawRay(transform.position, down, Color.yellow);
         // Terrain within 6 units below gets its saved heights restored every frame. The hit
         // terrain must carry ResetTerrainHeight.
-        if (Physics.Raycast(transform.position, fwd, out hit, 6))
+        if (Physics.Raycast(transform.position, down, out hit, 6))
         {
             if (hit.collider.tag == "Terrain")
             {
