@@ -63,17 +63,12 @@ public class increaseterrain : MonoBehaviour
 		//check if we are inside the terrain tile    
 		if (coord.x > myterrain.terrainData.size.x || coord.y > myterrain.terrainData.size.y || coord.z > myterrain.terrainData.size.z)
 		{
-			{
-				return;
-
-			}
+			return;
 		}
 		// check if we are not negative in the terrain
 		if (coord.x < 0 || coord.y < 0 || coord.z < 0)
 		{
-			{
-				return;
-			}
+			return;
 		}
 		// store the last position
 		previousCoordinates = coord;
@@ -93,20 +88,15 @@ public class increaseterrain : MonoBehaviour
 		// outside the terrain
 		if (posXInTerrain + c_size >= HMwidth || posYInTerrain + c_size >= HMheight)
 		{
-			{
-				return;
-			}
+			return;
 		}
 
 		// outside the terrain
 		if (posXInTerrain - c_size < 0 || posYInTerrain - c_size < 0)
 		{
-			{
-				return;
-
-			}
+			return;
 		}
 		//set the terrain height at our feet
-		myterrain.terrainData.SetHeightsDelayLOD(posXInTerrain - size / 2, posYInTerrain - size / 2, heights);
+		myterrain.terrainData.SetHeightsDelayLOD(posXInTerrain - c_size, posYInTerrain - c_size, heights);
 	}
 }
