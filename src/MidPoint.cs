@@ -24,9 +24,8 @@ public class MidPoint : MonoBehaviour
     public Vector3 LerpByDistance(Vector3 A, Vector3 B, float x)
     {
         // Not a lerp: moves x units along the direction from A to B. If A equals B, normalising
-        // gives zero and P is A.
-        Vector3 P = x * Vector3.Normalize(B - A) + A;
-        return P;
+        // gives zero and the result is A.
+        return x * Vector3.Normalize(B - A) + A;
     }
 
     void Update()
