@@ -21,7 +21,7 @@ public class DrillCrush : MonoBehaviour
 
     private float amount = 30.0f;
     // Crushed rocks not yet deactivated, oldest first; each RemoveOtherObject takes one.
-    private Queue<GameObject> TempGameObject = new Queue<GameObject>();
+    private Queue<GameObject> CrushedRocks = new Queue<GameObject>();
     // Use this for initialization
     void Start()
     {
@@ -82,7 +82,7 @@ public class DrillCrush : MonoBehaviour
 
                     other.gameObject.transform.GetChild(0).gameObject.SetActive(false);
                     other.gameObject.transform.GetChild(1).gameObject.SetActive(false);
-                    TempGameObject.Enqueue(other.gameObject);
+                    CrushedRocks.Enqueue(other.gameObject);
                     Invoke("RemoveOtherObject", 3);
                 
                     RocksDropCount++;
@@ -117,7 +117,7 @@ public class DrillCrush : MonoBehaviour
 
     void RemoveOtherObject()
     {
-        TempGameObject.Dequeue().SetActive(false);
+        CrushedRocks.Dequeue().SetActive(false);
     }
 
    

@@ -4,7 +4,7 @@ using UnityEngine;
 public class SnowRemover : MonoBehaviour
 {
     // Blocks touched and not yet deactivated, oldest first; each DeActiveObject takes one.
-    Queue<GameObject> TempGameObject = new Queue<GameObject>();
+    Queue<GameObject> TouchedBlocks = new Queue<GameObject>();
     float TotalBlocks;
     int countingSnowBlock;
     public GameObject Handler;
@@ -26,7 +26,7 @@ public class SnowRemover : MonoBehaviour
             transform.GetChild(2).gameObject.SetActive(true);
             transform.GetChild(3).gameObject.SetActive(true);
             other.gameObject.GetComponent<BoxCollider>().isTrigger = true;
-            TempGameObject.Enqueue(other.gameObject);
+            TouchedBlocks.Enqueue(other.gameObject);
             // Each block is deactivated 1.5 s after contact and counted at that time.
             Invoke("DeActiveObject", 1.5f);
         }
@@ -34,7 +34,7 @@ public class SnowRemover : MonoBehaviour
 
     void DeActiveObject()
     {
-        TempGameObject.Dequeue().SetActive(false);
+        TouchedBlocks.Dequeue().SetActive(false);
         countingSnowBlock++;
         Debug.Log(countingSnowBlock + " And " + TotalBlocks);
         for(int i=0; i < TotalBlocks; i++)
